@@ -69,7 +69,7 @@ namespace UnityEngine
                     pending = operation.sceneName;
                     operations.Remove(operation);
                 }
-                operation.progress = Math.Min(0.9f, operation.progress + 0.1f);
+                else operation.progress = Math.Min(0.9f, operation.progress + 0.1f);
             }
             Physics.target = null;
             Input.mouseDown = false;
