@@ -166,7 +166,7 @@ namespace UnityEngine
     {
         public static Camera main => GameObject.FindGameObjectWithTag("MainCamera")?.GetComponent<Camera>();
 
-        public Ray ScreenPointToRay(Vector3 position) => new Ray { origin = transform.position };
+        public Ray ScreenPointToRay(Vector3 position) => new Ray();
     }
 
     public class Material : Object { }
@@ -186,10 +186,8 @@ namespace UnityEngine
 
     public enum KeyCode { None, Escape }
 
-    public struct Ray
-    {
-        public Vector3 origin;
-    }
+    /// <summary>Physics.Raycast hits the collider that the host points at, so a ray carries nothing.</summary>
+    public struct Ray { }
 
     public struct RaycastHit
     {
