@@ -28,8 +28,8 @@ public abstract class Character
 
         if(cityData.buildingBuffer != null && cityData.buildingRound >= cityData.buildingBuffer.roundBuild)
         {
-            // A finished building joins the list before the income loop, so it earns in the round
-            // it completes.
+            // A finished building joins the list after the income was added, so it earns from the
+            // next round on.
             cityData.buildingsBuild.Add(cityData.buildingBuffer);
             cityData.satisfaction += cityData.buildingBuffer.buildingHappiness;
             cityData.buildingBuffer = null;
@@ -61,14 +61,6 @@ public abstract class Character
                 money -= unit.unitUpkeep;
             }
         }
-
-        if (cityData.buildingsBuild.Count > 0)
-        {
-            foreach (Building building in cityData.buildingsBuild)
-            {
-                money += building.buildingIncome;
-            }
-        }    
 
         // Bounds are exclusive, so populations of exactly 250, 400 or 600 do not upgrade. The
         // else-if chain allows at most one level per round.

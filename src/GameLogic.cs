@@ -239,6 +239,7 @@ public class GameLogic : MonoBehaviour
 
                             dropdown.AddOptions(Cities);
                             dropdown.value = previousSelectionDrpoDownAttack;
+                            previousSelectionDrpoDownAttack = dropdown.value;
                             dropdown.onValueChanged.RemoveAllListeners();
 
                             // Only the index is kept, and it refers to the ownedCities order built

@@ -89,19 +89,24 @@ namespace TMPro
         public UnityEvent<int> onValueChanged = new UnityEvent<int>();
         int selected;
 
-        /// <summary>The selected option; -1 on a dropdown with a placeholder is no selection. A change raises onValueChanged.</summary>
+        /// <summary>The selected option, at most the last; -1 on a dropdown with a placeholder is no selection. A change raises onValueChanged.</summary>
         public int value
         {
             get => selected;
             set
             {
+                value = System.Math.Min(value, options.Count - 1);
                 if (value == selected) return;
                 selected = value;
                 onValueChanged.Invoke(value);
             }
         }
 
-        public void ClearOptions() => options.Clear();
+        public void ClearOptions()
+        {
+            options.Clear();
+            selected = 0;
+        }
 
         public void AddOptions(List<string> labels) => options.AddRange(labels);
 

@@ -113,7 +113,7 @@ public class JobTests
         Assert.Equal("Trhovisko", Assert.Single(city.buildingsBuild).buildingName);
         Assert.Equal(45, city.totalIncome());
         Assert.Equal(82, city.satisfaction);
-        Assert.Equal("Peniaze: 1105", Text("money"));
+        Assert.Equal("Peniaze: 1080", Text("money"));
     }
 
     [Fact]
@@ -142,6 +142,9 @@ public class JobTests
         PoorOpponent();
         CityData own = Cities(1)[0];
         CityData target = Cities(0)[0];
+        Host.Run("click " + target.cityName);
+        Host.Run("select from 1");
+        Cities(1).Single(city => city != own).chnageOwner(0);
         Host.Run("click " + target.cityName);
         Host.Run("click attack");
         Assert.Equal("Nemozno utocit!", Text("alertTitle"));
