@@ -230,10 +230,9 @@ public class CityData : MonoBehaviour
                         {
                             attackPower += u.unitAttack;
                         }
-                        // Random.Range with int arguments excludes the upper bound, so this factor
-                        // is always 1 and the defence is compared unscaled. A tie goes to the
-                        // attacker.
-                        if ((totalDefense() * Random.Range(1, 2)) > attackPower)
+                        // Random.Range with int arguments excludes the upper bound, so the defence
+                        // is multiplied by 1 or 2. A tie goes to the attacker.
+                        if ((totalDefense() * Random.Range(1, 3)) > attackPower)
                         {
                             Debug.Log("Attack was defended");
                             populationIncomePercentage -= 0.2f;

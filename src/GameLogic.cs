@@ -298,6 +298,7 @@ public class GameLogic : MonoBehaviour
                         });
 
                         // Add the entries to the trigger
+                        trigger.triggers.Clear();
                         trigger.triggers.Add(pointerEnterEntry);
                         trigger.triggers.Add(pointerExitEntry);
 
@@ -386,6 +387,7 @@ public class GameLogic : MonoBehaviour
                         });
 
                         // Add the entries to the trigger
+                        trigger.triggers.Clear();
                         trigger.triggers.Add(pointerEnterEntry);
                         trigger.triggers.Add(pointerExitEntry);
 

@@ -67,8 +67,8 @@ public class Oponent : Character
             // Find enemy cities
             List<CityData> enemyCities = allCitiesData.FindAll(city => !(city.owner == cityData.owner));
 
-            // Launch attack if there is more than one enemy city
-            if (enemyCities.Count > 1)
+            // Launch attack if there is an enemy city
+            if (enemyCities.Count > 0)
             {
                 // The integer Range excludes the maximum, so 0–3 gives a 1-in-4 attack chance.
                 int randomAttackChance = Random.Range(0, 4);
