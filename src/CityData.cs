@@ -107,7 +107,7 @@ public class CityData : MonoBehaviour
 
         }
     }
-    public void chnageOwner(int newOwner)
+    public void changeOwner(int newOwner)
     {
         owner = newOwner;
         if (owner == 1)
@@ -240,7 +240,7 @@ public class CityData : MonoBehaviour
                         else
                         {
                             Debug.Log("Attack was successful");
-                            chnageOwner(a.attackerID);
+                            changeOwner(a.attackerID);
                             satisfaction -= 15f;
                             populationIncomePercentage -= 0.5f;
                         }

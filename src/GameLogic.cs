@@ -27,7 +27,7 @@ public class GameLogic : MonoBehaviour
     private Image paper;
     private CityData lastClickedCity;
     private bool updateUi;
-    private int previousSelectionDrpoDownAttack;
+    private int previousSelectionDropdownAttack;
 
     private bool rotatingButton = false;
     private int remainingRotateDegrees = 0;
@@ -83,11 +83,11 @@ public class GameLogic : MonoBehaviour
             // keep their owner. With fewer than four cities, fewer are handed out.
             if (i < 2)
             {
-                cityData.chnageOwner(1);
+                cityData.changeOwner(1);
             }
             else if (i >= 2 && i < 4)
             {
-                cityData.chnageOwner(2);
+                cityData.changeOwner(2);
             }
 
         }
@@ -144,8 +144,8 @@ public class GameLogic : MonoBehaviour
             var images = paper.GetComponentsInChildren<Image>(true);
             var buttons = paper.GetComponentsInChildren<Button>(true);
             // Copies, so the hover handlers below index a list fixed at this rebuild.
-            List<Building> avaibleBuildings = new List<Building>(hitCityData.buildingsToBuild);
-            List<Unit> avaibleUnits = new List<Unit>(hitCityData.unitsToBuild);
+            List<Building> availableBuildings = new List<Building>(hitCityData.buildingsToBuild);
+            List<Unit> availableUnits = new List<Unit>(hitCityData.unitsToBuild);
 
             int buildingCounter = 0;
             int unitCounter = 0;
@@ -162,16 +162,16 @@ public class GameLogic : MonoBehaviour
                     if (hitCityData.owner != 1)
                     {
                         image.gameObject.SetActive(true);
-                        Button attackBotton = image.GetComponentInChildren<Button>();
+                        Button attackButton = image.GetComponentInChildren<Button>();
                         // Returning here also skips the building and unit buttons below, leaving
                         // them as the previous rebuild set them.
-                        if (attackBotton == null) return;
+                        if (attackButton == null) return;
 
                         // The panel is rebuilt on every click. Without clearing, each rebuild
                         // would add one more attack handler.
-                        attackBotton.onClick.RemoveAllListeners();
+                        attackButton.onClick.RemoveAllListeners();
 
-                        attackBotton.onClick.AddListener(() =>
+                        attackButton.onClick.AddListener(() =>
                         {
 
                             AudioSource.PlayClipAtPoint(attackSound, Camera.main.transform.position);
@@ -181,7 +181,7 @@ public class GameLogic : MonoBehaviour
                             // clicked.
                             if (ownedCities.Count > 0)
                             {
-                                CityData selectedCity = ownedCities[previousSelectionDrpoDownAttack].GetComponent<CityData>();
+                                CityData selectedCity = ownedCities[previousSelectionDropdownAttack].GetComponent<CityData>();
                                 
                                 // Attacking needs at least one trained unit. Otherwise an alert is
                                 // shown and nothing happens.
@@ -238,15 +238,15 @@ public class GameLogic : MonoBehaviour
                             }
 
                             dropdown.AddOptions(Cities);
-                            dropdown.value = previousSelectionDrpoDownAttack;
-                            previousSelectionDrpoDownAttack = dropdown.value;
+                            dropdown.value = previousSelectionDropdownAttack;
+                            previousSelectionDropdownAttack = dropdown.value;
                             dropdown.onValueChanged.RemoveAllListeners();
 
                             // Only the index is kept, and it refers to the ownedCities order built
                             // above.
                             dropdown.onValueChanged.AddListener(delegate (int index)
                             {
-                                previousSelectionDrpoDownAttack = index;
+                                previousSelectionDropdownAttack = index;
                                 dropdown.RefreshShownValue();
                                 updateUi = true;
                             });
@@ -268,7 +268,7 @@ public class GameLogic : MonoBehaviour
                 {
                     // Tagged buttons are paired with buildings in the order they are found. The
                     // counter also advances for hidden buttons.
-                    if (avaibleBuildings.Count > buildingCounter)  // do tohoto ifu sa dostanem, len ak je pocet budov na postavenie vacsi ako counter, ak nie, tak nastane else
+                    if (availableBuildings.Count > buildingCounter)  // do tohoto ifu sa dostanem, len ak je pocet budov na postavenie vacsi ako counter, ak nie, tak nastane else
                     {
                         // show
                         button.gameObject.SetActive(true);
@@ -284,8 +284,8 @@ public class GameLogic : MonoBehaviour
                         pointerEnterEntry.eventID = EventTriggerType.PointerEnter;
                         pointerEnterEntry.callback.AddListener((eventData) =>
                         {
-                            Building avaibleBuilding = avaibleBuildings[currentIndex];
-                            setMoreDetailInfo(avaibleBuilding);
+                            Building availableBuilding = availableBuildings[currentIndex];
+                            setMoreDetailInfo(availableBuilding);
                             paperMoreInfo.gameObject.SetActive(true);
                         });
 
@@ -306,7 +306,7 @@ public class GameLogic : MonoBehaviour
 
                         // Affordability is checked against player money at rebuild time. Button
                         // state changes only on the next rebuild.
-                        if (hitCityData.canBuild(avaibleBuildings[buildingCounter], characters[0].money))
+                        if (hitCityData.canBuild(availableBuildings[buildingCounter], characters[0].money))
                         {
                             button.interactable = true;
                             button.onClick.AddListener(() =>
@@ -325,7 +325,7 @@ public class GameLogic : MonoBehaviour
 
                         // Path is relative to a Resources folder and has no extension.
                         // Resources.Load returns null if nothing is there.
-                        button.image.sprite = Resources.Load<Sprite>(avaibleBuildings[buildingCounter].spritePath);
+                        button.image.sprite = Resources.Load<Sprite>(availableBuildings[buildingCounter].spritePath);
                     }
                     else
                     {
@@ -357,7 +357,7 @@ public class GameLogic : MonoBehaviour
                 }
                 else if (button.CompareTag("UnitToBuild"))
                 {
-                    if (avaibleUnits.Count > unitCounter)  // do tohoto ifu sa dostanem, len ak je pocet jednotiek na postavenie vacsi ako counter, ak nie, tak nastane else
+                    if (availableUnits.Count > unitCounter)  // do tohoto ifu sa dostanem, len ak je pocet jednotiek na postavenie vacsi ako counter, ak nie, tak nastane else
                     {
                         // show
                         button.gameObject.SetActive(true);
@@ -373,8 +373,8 @@ public class GameLogic : MonoBehaviour
                         pointerEnterEntry.eventID = EventTriggerType.PointerEnter;
                         pointerEnterEntry.callback.AddListener((eventData) =>
                         {
-                            Unit avaibleUnit = avaibleUnits[currentIndex];
-                            setMoreDetailInfo(avaibleUnit);
+                            Unit availableUnit = availableUnits[currentIndex];
+                            setMoreDetailInfo(availableUnit);
                             paperMoreInfo.gameObject.SetActive(true);
                         });
 
@@ -394,7 +394,7 @@ public class GameLogic : MonoBehaviour
                         button.onClick.RemoveAllListeners();
 
                         // As with buildings, affordability is fixed until the next rebuild.
-                        if (hitCityData.canTrain(avaibleUnits[unitCounter], characters[0].money))
+                        if (hitCityData.canTrain(availableUnits[unitCounter], characters[0].money))
                         {
                             button.interactable = true;
                             button.onClick.AddListener(() =>
@@ -409,7 +409,7 @@ public class GameLogic : MonoBehaviour
                             button.interactable = false;
                         }
 
-                        button.image.sprite = Resources.Load<Sprite>(avaibleUnits[unitCounter].spritePath);
+                        button.image.sprite = Resources.Load<Sprite>(availableUnits[unitCounter].spritePath);
                     }
                     else
                     {
@@ -514,8 +514,8 @@ public class GameLogic : MonoBehaviour
         {
             if(remainingRotateDegrees > 0)
             {
-                RectTransform recTransform = GameObject.FindGameObjectWithTag("NextRound").GetComponent<Button>().transform as RectTransform;
-                recTransform.Rotate(0, 0, -3);
+                RectTransform rectTransform = GameObject.FindGameObjectWithTag("NextRound").GetComponent<Button>().transform as RectTransform;
+                rectTransform.Rotate(0, 0, -3);
                 remainingRotateDegrees -= 3;
             }
             else

@@ -144,7 +144,7 @@ public class JobTests
         CityData target = Cities(0)[0];
         Host.Run("click " + target.cityName);
         Host.Run("select from 1");
-        Cities(1).Single(city => city != own).chnageOwner(0);
+        Cities(1).Single(city => city != own).changeOwner(0);
         Host.Run("click " + target.cityName);
         Host.Run("click attack");
         Assert.Equal("Nemozno utocit!", Text("alertTitle"));
@@ -183,7 +183,7 @@ public class JobTests
     {
         Load("GameScene");
         PoorOpponent();
-        Cities(2)[1].chnageOwner(0);
+        Cities(2)[1].changeOwner(0);
         CityData own = Cities(1)[0];
         own.unitsTrained.Add(new Army());
         Cities(2)[0].attackCityFrom(own);
