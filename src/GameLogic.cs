@@ -219,7 +219,7 @@ public class GameLogic : MonoBehaviour
                         {
                             dropdown.ClearOptions();
 
-                            List<string> Cities = new List<string>();
+                            List<string> cityOptions = new List<string>();
 
                             // create the list of the cities
                             ownedCities.Clear();
@@ -227,17 +227,17 @@ public class GameLogic : MonoBehaviour
                             // order. It stays stable because the shuffle runs once.
                             foreach (var city in cities)
                             {
-                                CityData foundedCity = city.GetComponent<CityData>();
-                                if (foundedCity.owner == 1)
+                                CityData foundCity = city.GetComponent<CityData>();
+                                if (foundCity.owner == 1)
                                 {
-                                    ownedCities.Add(foundedCity);
+                                    ownedCities.Add(foundCity);
                                     // Label example: a city with 3 trained units shows as "Name
                                     // (3)".
-                                    Cities.Add(foundedCity.cityName + " (" + foundedCity.unitsTrained.Count.ToString() + ")");
+                                    cityOptions.Add(foundCity.cityName + " (" + foundCity.unitsTrained.Count.ToString() + ")");
                                 }
                             }
 
-                            dropdown.AddOptions(Cities);
+                            dropdown.AddOptions(cityOptions);
                             dropdown.value = previousSelectionDropdownAttack;
                             previousSelectionDropdownAttack = dropdown.value;
                             dropdown.onValueChanged.RemoveAllListeners();
@@ -546,11 +546,11 @@ public class GameLogic : MonoBehaviour
         
         foreach (GameObject cityPcom in cities)
         {
-            CityData foundedCityPcom = cityPcom.GetComponent<CityData>();
-            if (foundedCityPcom.owner == 2)
+            CityData foundCityPcom = cityPcom.GetComponent<CityData>();
+            if (foundCityPcom.owner == 2)
             {
-                Debug.Log("City name: " + foundedCityPcom.cityName);
-                characterPcom.playRoundCity(foundedCityPcom, cities, round);
+                Debug.Log("City name: " + foundCityPcom.cityName);
+                characterPcom.playRoundCity(foundCityPcom, cities, round);
             }
         }
 
@@ -597,9 +597,9 @@ public class GameLogic : MonoBehaviour
                     {
                         // Uses the owner after the fight, the new holder if the city fell.
                         string owner = cd.owner == 1 ? "tebou" : "pocitacom";
-                        string wand = cd.owner == cityOwner ? "mesto bolo uspesne obhajene!" : "mesto bolo dobyte!";
+                        string outcome = cd.owner == cityOwner ? "mesto bolo uspesne obhajene!" : "mesto bolo dobyte!";
                         texts[0].text = "Mesto bolo pod utokom!";
-                        texts[1].text = "Na mesto " + cd.cityName + " bolo utoceno. Boj prebehol a " + wand + ". Teraz je mesto vlastnene " + owner + ".";
+                        texts[1].text = "Na mesto " + cd.cityName + " bolo utoceno. Boj prebehol a " + outcome + ". Teraz je mesto vlastnene " + owner + ".";
                     }
 
                     // activate alertPaper for UI
