@@ -217,11 +217,11 @@ public class CityData : MonoBehaviour
                     // The army moves from its current position, not its start, so the fraction of
                     // rounds done is applied to what is left of the path. With 3 rounds it covers
                     // a third, then half of the rest, then the full rest.
-                    Vector3 a_vector = Vector3.Lerp(a.prefab.transform.position, this.transform.position, (float)a.incomingAttackRoundActual / (float)a.incomingAttackRound);
+                    Vector3 nextPosition = Vector3.Lerp(a.prefab.transform.position, this.transform.position, (float)a.incomingAttackRoundActual / a.incomingAttackRound);
                     ArmyMovement armyMovement = a.prefab.GetComponent<ArmyMovement>();
                     if (armyMovement != null)
                     {
-                        armyMovement.MoveTo(a_vector);
+                        armyMovement.MoveTo(nextPosition);
                     }
                     if (a.incomingAttackRoundActual >= a.incomingAttackRound)
                     {
