@@ -22,12 +22,9 @@ public class Oponent : Character
                 // Only the first queued unit is considered.
                 if (cityData.canTrain(cityUnitsToBuild[0], money))
                 {
-                    if (cityData.canTrain(cityUnitsToBuild[0], money))
-                    {
-                        money -= cityUnitsToBuild[0].unitCost;
-                        Debug.Log("Training " + cityUnitsToBuild[0].unitName);
-                        cityData.buildUnit(0);
-                    }
+                    money -= cityUnitsToBuild[0].unitCost;
+                    Debug.Log("Training " + cityUnitsToBuild[0].unitName);
+                    cityData.buildUnit(0);
                 }
             }
 
